@@ -18,14 +18,14 @@ namespace UnityEngine
         // Update, then the coroutines whose wait has run out go on.
         public static void RunFrame()
         {
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in GameObject.Active<MonoBehaviour>().Where(b => !b.started))
             {
                 behaviour.started = true;
                 behaviour.Send("Start");
             }
-            foreach (MonoBehaviour behaviour in Behaviours()) behaviour.Send("FixedUpdate");
+            foreach (MonoBehaviour behaviour in GameObject.Active<MonoBehaviour>()) behaviour.Send("FixedUpdate");
             Triggers();
-            foreach (MonoBehaviour behaviour in Behaviours()) behaviour.Send("Update");
+            foreach (MonoBehaviour behaviour in GameObject.Active<MonoBehaviour>()) behaviour.Send("Update");
             foreach (Coroutine coroutine in Coroutine.running.ToList())
             {
                 // A coroutine ends with its routine or with its behaviour's scene.
@@ -41,16 +41,11 @@ namespace UnityEngine
             foreach (InputAction action in InputAction.enabled.Where(a => a.binding == path).ToList()) action.Perform(value);
         }
 
-        private static List<MonoBehaviour> Behaviours()
-        {
-            return GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-        }
-
         // Pairs of active boxes, one of them a trigger, get OnTriggerEnter when they begin to overlap
         // and OnTriggerExit when they stop. There is no other physics.
         private static void Triggers()
         {
-            List<BoxCollider> boxes = GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<BoxCollider>()).ToList();
+            List<BoxCollider> boxes = GameObject.Active<BoxCollider>();
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return GameObject.Active<T>().FirstOrDefault();
         }
     }
 
@@ -52,6 +52,12 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
         public bool activeSelf { get; internal set; } = true;
+
+        // The components of type T on the active objects.
+        internal static List<T> Active<T>()
+        {
+            return all.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<T>()).ToList();
+        }
 
         public GameObject(string name)
         {
