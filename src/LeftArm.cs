@@ -110,6 +110,8 @@ public class LeftArm : MonoBehaviour
                 detector.GetDetectedIngredient().transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
             } else {
                 isGrabbing = false;
+                transform.position = new Vector3(transform.position.x, transform.position.y + 0.65f, transform.position.z);
+                gameObject.transform.GetChild(0).GetComponent<Detector>().IsGrabbing = false;
             }
         }
         else

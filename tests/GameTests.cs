@@ -73,6 +73,20 @@ public class GameTests
         Run("trigger left 0", "stick left 1 0", "frames 5");
         AssertAt(Left.transform, -2.28f, 1f, -0.6f);
         AssertAt(meat, -2.98f, 0.35f, -0.6f);
+
+        // A held object that loses the ingredient tag is let go as on release: each hand rises and
+        // then grabs the next ingredient it passes over.
+        Game();
+        RightArm right = UnityEngine.Object.FindObjectOfType<RightArm>();
+        Run("stick left -1 0", "stick right 1 0", "frames 7", "stick left 0 0", "stick right 0 0", "trigger left 1", "trigger right 1");
+        UnityEngine.Object.FindObjectOfType<Meat>().gameObject.tag = "Untagged";
+        UnityEngine.Object.FindObjectOfType<Bread>().gameObject.tag = "Untagged";
+        Run("frames 1", "trigger left 0", "trigger right 0");
+        AssertAt(Left.transform, -2.98f, 1f, -2f);
+        AssertAt(right.transform, 2.98f, 1f, -2f);
+        Run("stick left 0 1", "stick right 0 1", "frames 10", "stick left 0 0", "stick right 0 0", "trigger left 1", "trigger right 1", "frames 1");
+        AssertAt(UnityEngine.Object.FindObjectOfType<Lettuce>().transform, -2.98f, 0.35f, -0.6f);
+        AssertAt(UnityEngine.Object.FindObjectOfType<Cheese>().transform, 2.98f, 0.35f, -0.6f);
     }
 
     [Fact]
