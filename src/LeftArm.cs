@@ -111,7 +111,7 @@ public class LeftArm : MonoBehaviour
             } else {
                 isGrabbing = false;
                 transform.position = new Vector3(transform.position.x, transform.position.y + 0.65f, transform.position.z);
-                gameObject.transform.GetChild(0).GetComponent<Detector>().IsGrabbing = false;
+                detector.IsGrabbing = false;
             }
         }
         else

@@ -119,7 +119,7 @@ public class RightArm : MonoBehaviour
             {
                 isGrabbing = false;
                 transform.position = new Vector3(transform.position.x, transform.position.y + 0.65f, transform.position.z);
-                gameObject.transform.GetChild(0).GetComponent<Detector>().IsGrabbing = false;
+                detector.IsGrabbing = false;
             }
         }
         else
